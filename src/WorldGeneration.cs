@@ -57,11 +57,11 @@ public class WorldGeneration : MonoBehaviour
         // Fully transparent tiles get no block.
         if(WorldTexturePositionIsEmpty(position)) { return; }
 
-        Vector3 blockunityPositionPosition = new Vector3((position.x - widthOffset) / pixelsPerWorld, (position.y - heightOffset) / pixelsPerWorld, 0);
-        GameObject block = Instantiate(blockPrefab, blockunityPositionPosition, Quaternion.identity).gameObject;
+        Vector3 blockWorldPosition = new Vector3((position.x - widthOffset) / pixelsPerWorld, (position.y - heightOffset) / pixelsPerWorld, 0);
+        GameObject block = Instantiate(blockPrefab, blockWorldPosition, Quaternion.identity).gameObject;
 
-        Sprite WorldBlocKTexture = SpriteFromPosition(position);
-        AssignTextureToBlock(block, WorldBlocKTexture);
+        Sprite blockSprite = SpriteFromPosition(position);
+        AssignTextureToBlock(block, blockSprite);
         
         // Sprite bounds are in world units, so the collider matches the image at pixelsPerWorld
         // scale.
