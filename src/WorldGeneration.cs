@@ -82,7 +82,7 @@ public class WorldGeneration : MonoBehaviour
 
     bool WorldTexturePositionIsEmpty(Vector2 position)
     {
-        Color[] blockPixels = worldTexture.GetPixels((int)position.x, (int)position.y, blockSize, (int)blockSize);
+        Color[] blockPixels = worldTexture.GetPixels((int)position.x, (int)position.y, blockSize, blockSize);
         bool isEmpty = true;
         for (int i = 0; i < blockPixels.Length; i++)
         {
