@@ -61,7 +61,7 @@ public class WorldGeneration : MonoBehaviour
         GameObject block = Instantiate(blockPrefab, blockWorldPosition, Quaternion.identity).gameObject;
 
         Sprite blockSprite = SpriteFromPosition(position);
-        AssignTextureToBlock(block, blockSprite);
+        AssignSpriteToBlock(block, blockSprite);
         
         // Sprite bounds are in world units, so the collider matches the image at pixelsPerWorld
         // scale.
@@ -75,9 +75,9 @@ public class WorldGeneration : MonoBehaviour
         return Sprite.Create(worldTexture, new Rect(position.x, position.y, blockSize, blockSize), blockCentre, pixelsPerWorld);
     }
 
-    private void AssignTextureToBlock(GameObject block, Sprite texture)
+    private void AssignSpriteToBlock(GameObject block, Sprite sprite)
     {
-        block.GetComponent<SpriteRenderer>().sprite = texture;
+        block.GetComponent<SpriteRenderer>().sprite = sprite;
     }
 
     bool WorldTexturePositionIsEmpty(Vector2 position)
